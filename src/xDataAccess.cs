@@ -145,6 +145,7 @@ namespace SplashScreen
         {
             if (ms_frmSplashDA != null)
             {
+                ms_frmSplashDA.SetPopulate();
             }
         }
 

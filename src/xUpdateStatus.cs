@@ -35,12 +35,15 @@ namespace SplashScreen
         #region "Constructor"
 
         /// <summary>
-        /// Unlike xSplashScreen2, the window opens at its designer opacity with no fade-in started
-        /// here.
+        /// Unlike xSplashScreen2, the window opens at its designer opacity with no fade-in. The
+        /// timer started here copies the status and progress onto the controls and, after
+        /// CloseForm, fades the window out and closes it.
         /// </summary>
         public xUpdateStatus()
         {
             InitializeComponent();
+            timer1.Interval = TIMER_INTERVAL;
+            timer1.Start();
         }
 
         private static void ShowForm()
@@ -267,6 +270,7 @@ namespace SplashScreen
             this.mProgressBar.Properties.LookAndFeel.UseDefaultLookAndFeel = false;
             this.mProgressBar.Size = new System.Drawing.Size(264, 18);
             this.mProgressBar.TabIndex = 5;
+            this.mProgressBar.Paint += new System.Windows.Forms.PaintEventHandler(this.mProgressBar_Paint);
             this.lblStatus.Location = new System.Drawing.Point(7, 7);
             this.lblStatus.Name = "lblStatus";
             this.lblStatus.Size = new System.Drawing.Size(63, 13);

@@ -87,11 +87,29 @@ namespace SplashScreen
         public const int TIMER_INTERVAL = 50;
 
         /// <summary>
-        /// Advances the looping bar one step every 11 ticks, about 550 ms at 50 ms per tick, and
-        /// wraps from 100 back to 0, so a full sweep takes about 55 s.
+        /// Fades the window in, or out and closed after CloseForm. Advances the looping bar one
+        /// step every 11 ticks, about 550 ms at 50 ms per tick, and wraps from 100 back to 0, so a
+        /// full sweep takes about 55 s.
         /// </summary>
         private  void timer1_Tick(object sender, EventArgs e)
         {
+            if (m_dblOpacityIncrementDA > 0)
+            {
+                if (this.Opacity < 1)
+                    this.Opacity += m_dblOpacityIncrementDA;
+            }
+            else
+            {
+                if (this.Opacity > 0)
+                    this.Opacity += m_dblOpacityIncrementDA;
+                else
+                {
+                    SplashScreenClosed = true;
+                    // Closing the form ends Application.Run, and with it the window's thread.
+                    this.Close();
+                }
+            }
+
             if (mProcessInterval >= 10)
             {
                 mProcessInterval = 0;

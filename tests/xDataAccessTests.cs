@@ -26,6 +26,21 @@ namespace SplashScreen.Tests
         }
 
         [Fact]
+        public void SetPopulateFormSwitchesTheOpenWindowToTheLoopingBar()
+        {
+            Form form = Windows.Show(xDataAccess.ShowSplashScreen, typeof(xDataAccess), "ms_frmSplashDA");
+            ProgressPanel panel = Windows.Field<ProgressPanel>(form, "progressPanel1");
+            Assert.Equal("Accessing Data", panel.Caption);
+
+            xDataAccess.SetPopulateForm();
+            Assert.Equal("Poulating Form", panel.Caption);
+            ProgressBarControl bar = Windows.Field<ProgressBarControl>(form, "mProgressBar");
+            Windows.WaitFor(() => bar.Position > 0);
+
+            Windows.Close(xDataAccess.CloseForm, form);
+        }
+
+        [Fact]
         public void AutoProgressCountsTicksAndKeepsTheConversionError()
         {
             Form form = Windows.Show(xDataAccess.ShowSplashScreen, typeof(xDataAccess), "ms_frmSplashDA");
