@@ -145,7 +145,7 @@ namespace SplashScreen
         {
             if (ms_frmSplashDA != null)
             {
-                ms_frmSplashDA.SetPopulate();
+                ms_frmSplashDA.Invoke(new MethodInvoker(ms_frmSplashDA.SetPopulate));
             }
         }
 
@@ -153,7 +153,7 @@ namespace SplashScreen
         {
             if (ms_frmSplashDA != null)
             {
-                ms_frmSplashDA.Owner = parent;
+                ms_frmSplashDA.Invoke(new MethodInvoker(delegate { ms_frmSplashDA.Owner = parent; }));
             }
         }
 
@@ -169,6 +169,9 @@ namespace SplashScreen
             ms_oThreadDA.IsBackground = true;
             ms_oThreadDA.SetApartmentState(System.Threading.ApartmentState.STA);
             ms_oThreadDA.Start();
+            // Wait for the window, so that CloseForm, the setters and a second show reach it.
+            while (ms_frmSplashDA == null || !ms_frmSplashDA.IsHandleCreated)
+                System.Threading.Thread.Sleep(10);
         }
 
         public static void ShowWaitForm()
@@ -180,6 +183,9 @@ namespace SplashScreen
             ms_oThreadDA.IsBackground = true;
             ms_oThreadDA.SetApartmentState(System.Threading.ApartmentState.STA);
             ms_oThreadDA.Start();
+            // Wait for the window, so that CloseForm, the setters and a second show reach it.
+            while (ms_frmSplashDA == null || !ms_frmSplashDA.IsHandleCreated)
+                System.Threading.Thread.Sleep(10);
         }
 
         public static void ShowWaitFormAlt()
@@ -191,6 +197,9 @@ namespace SplashScreen
             ms_oThreadDA.IsBackground = true;
             ms_oThreadDA.SetApartmentState(System.Threading.ApartmentState.STA);
             ms_oThreadDA.Start();
+            // Wait for the window, so that CloseForm, the setters and a second show reach it.
+            while (ms_frmSplashDA == null || !ms_frmSplashDA.IsHandleCreated)
+                System.Threading.Thread.Sleep(10);
         }
 
         /// <summary>
@@ -209,12 +218,16 @@ namespace SplashScreen
             
             if (ms_frmSplashDA == null)
                 return;
-            ms_frmSplashDA.BringToFront();
+            ms_frmSplashDA.Invoke(new MethodInvoker(ms_frmSplashDA.BringToFront));
         }
         
 
         private void timer1_Tick(object sender, System.EventArgs e)
         {
+            // An empty status keeps the designer's description.
+            if (m_sStatus != "")
+                progressPanel1.Description = m_sStatus;
+
             // Opacity goes up until it reaches 1. After CloseForm it goes down, and the window
             // closes on the first tick that finds it at zero.
             if (m_dblOpacityIncrementDA > 0)
@@ -358,7 +371,10 @@ namespace SplashScreen
 
         private void mProgressBar_Paint(object sender, PaintEventArgs e)
         {
-            
+            // Copies a fraction set through Progress, as the timer's repaint condition; at 0 the
+            // auto and populate modes keep the bar.
+            if (m_dblCompletionFraction > 0.0 && m_dblCompletionFraction <= 100.0)
+                mProgressBar.Position = Convert.ToInt32(m_dblCompletionFraction);
         }
         /// <summary>
         /// Switches this instance to the looping populate bar and its captions without changing

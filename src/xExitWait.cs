@@ -86,6 +86,9 @@ namespace SplashScreen
             ms_oThread.IsBackground = true;
             ms_oThread.SetApartmentState(System.Threading.ApartmentState.MTA);
             ms_oThread.Start();
+            // Wait for the window, so that CloseForm and a second show reach it.
+            while (ms_frmSplash == null || !ms_frmSplash.IsHandleCreated)
+                System.Threading.Thread.Sleep(10);
         }
 
        

@@ -108,6 +108,9 @@ namespace SplashScreen
             ms_oThread.IsBackground = true;
             ms_oThread.SetApartmentState(System.Threading.ApartmentState.STA);
             ms_oThread.Start();
+            // Wait for the window, so that CloseForm, the setters and a second show reach it.
+            while (ms_frmSplash == null || !ms_frmSplash.IsHandleCreated)
+                Thread.Sleep(10);
         }
 
         private void timer1_Tick(object sender, System.EventArgs e)
@@ -146,7 +149,8 @@ namespace SplashScreen
         }
 
         /// <summary>
-        /// Does nothing when no window is open. Refresh repaints at once so the new logo shows.
+        /// Does nothing when no window is open. The logo is swapped on the window's own thread,
+        /// and Refresh repaints at once so the new logo shows.
         /// </summary>
         public static void SetIsLan(bool pIsLan)
         {
@@ -154,16 +158,19 @@ namespace SplashScreen
             if (ms_frmSplash == null)
                 return;
             ms_frmSplash.isLan = pIsLan;
-            if (ms_frmSplash.isLan)
+            ms_frmSplash.Invoke(new MethodInvoker(delegate
             {
-                ms_frmSplash.LogoGeneric.Image = SplashScreen.Properties.Resources.LogoLan;
-            }
-            else
-            {
-                ms_frmSplash.LogoGeneric.Image = SplashScreen.Properties.Resources.logoSplash;
-            }
+                if (ms_frmSplash.isLan)
+                {
+                    ms_frmSplash.LogoGeneric.Image = SplashScreen.Properties.Resources.LogoLan;
+                }
+                else
+                {
+                    ms_frmSplash.LogoGeneric.Image = SplashScreen.Properties.Resources.logoSplash;
+                }
             
-            ms_frmSplash.Refresh();
+                ms_frmSplash.Refresh();
+            }));
         }
 
         /// <summary>

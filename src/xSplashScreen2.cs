@@ -91,6 +91,9 @@ namespace SplashScreen
 			ms_oThread.SetApartmentState(ApartmentState.STA);
 			
 			ms_oThread.Start();
+			// Wait for the window, so that CloseForm, the setters and a second show reach it.
+			while (ms_frmSplash == null || !ms_frmSplash.IsHandleCreated)
+				Thread.Sleep(10);
 		}
 
 		#endregion
@@ -194,7 +197,7 @@ namespace SplashScreen
         public static void SetWaitCursor()
         {
             if (ms_frmSplash != null)
-                ms_frmSplash.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                ms_frmSplash.Invoke(new MethodInvoker(delegate { ms_frmSplash.Cursor = System.Windows.Forms.Cursors.WaitCursor; }));
         }
 
         /// <summary>
@@ -223,8 +226,9 @@ namespace SplashScreen
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(xSplashScreen2));
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.progressPanel1 = new DevExpress.XtraWaitForm.ProgressPanel();
             this.mProgressBar = new DevExpress.XtraEditors.ProgressBarControl();

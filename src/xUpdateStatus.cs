@@ -88,6 +88,9 @@ namespace SplashScreen
             ms_oThread.SetApartmentState(ApartmentState.STA);
 
             ms_oThread.Start();
+            // Wait for the window, so that CloseForm, the setters and a second show reach it.
+            while (ms_frmSplash == null || !ms_frmSplash.IsHandleCreated)
+                Thread.Sleep(10);
         }
 
         #endregion
@@ -190,7 +193,7 @@ namespace SplashScreen
         public static void SetWaitCursor()
         {
             if (ms_frmSplash != null)
-                ms_frmSplash.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                ms_frmSplash.Invoke(new MethodInvoker(delegate { ms_frmSplash.Cursor = System.Windows.Forms.Cursors.WaitCursor; }));
         }
 
         /// <summary>
@@ -203,7 +206,7 @@ namespace SplashScreen
         /// </summary>
         public static void BringToFrontStatic()
         {
-            if (ms_frmSplash != null) ms_frmSplash.BringToFront();
+            if (ms_frmSplash != null) ms_frmSplash.Invoke(new MethodInvoker(ms_frmSplash.BringToFront));
         }
 
         /// <summary>

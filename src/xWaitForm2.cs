@@ -73,6 +73,9 @@ namespace SplashScreen
             // Windows Forms needs an STA thread to run its message loop.
             ms_oThreadDA.SetApartmentState(System.Threading.ApartmentState.STA);
             ms_oThreadDA.Start();
+            // Wait for the window, so that CloseForm and a second show reach it.
+            while (ms_frmSplashDA == null || !ms_frmSplashDA.IsHandleCreated)
+                Thread.Sleep(10);
         }
 
         #region Class_Variables
@@ -93,6 +96,10 @@ namespace SplashScreen
         /// </summary>
         private  void timer1_Tick(object sender, EventArgs e)
         {
+            // An empty status keeps the designer's description.
+            if (m_sStatus != "")
+                progressPanel1.Description = m_sStatus;
+
             if (m_dblOpacityIncrementDA > 0)
             {
                 if (this.Opacity < 1)

@@ -19,6 +19,15 @@ namespace SplashScreen.Tests
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
         /// <summary>
+        /// A control touched from a thread other than its window's throws, as the static calls come
+        /// from the test's thread.
+        /// </summary>
+        static Windows()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+        }
+
+        /// <summary>
         /// Calls show, then waits until the window its class keeps in the static field has a
         /// handle, so it runs its message loop.
         /// </summary>

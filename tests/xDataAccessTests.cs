@@ -19,6 +19,7 @@ namespace SplashScreen.Tests
             Windows.WaitFor(() => bar.Position > 0);
             Windows.On(form, () => bar.Position = 100);
             Windows.WaitFor(() => bar.Position == 0);
+            xDataAccess.toFront();
 
             xDataAccess.CloseForm();
             Assert.False(xDataAccess.isOpen());
@@ -38,6 +39,21 @@ namespace SplashScreen.Tests
             Windows.WaitFor(() => bar.Position > 0);
 
             Windows.Close(xDataAccess.CloseForm, form);
+        }
+
+        [Fact]
+        public void ProgressReachesTheBarAndACloseRightAfterTheShowClosesTheWindow()
+        {
+            Form form = Windows.Show(xDataAccess.ShowSplashScreen, typeof(xDataAccess), "ms_frmSplashDA");
+            ProgressBarControl bar = Windows.Field<ProgressBarControl>(form, "mProgressBar");
+            xDataAccess.Progress = 60;
+            Windows.WaitFor(() => bar.Position == 60);
+            Windows.Close(xDataAccess.CloseForm, form);
+
+            xDataAccess.SplashScreenClosed = false;
+            xDataAccess.ShowSplashScreen();
+            xDataAccess.CloseForm();
+            Windows.WaitFor(() => xDataAccess.SplashScreenClosed);
         }
 
         [Fact]

@@ -24,6 +24,12 @@ namespace SplashScreen.Tests
             Windows.Close(xSplashScreen.CloseForm, form);
             Assert.True(xSplashScreen.SplashScreenClosed);
             Assert.Equal(100, xSplashScreen.Progress);
+
+            // A close right after the show reaches the new window.
+            xSplashScreen.SplashScreenClosed = false;
+            xSplashScreen.ShowSplashScreen();
+            xSplashScreen.CloseForm();
+            Windows.WaitFor(() => xSplashScreen.SplashScreenClosed);
         }
 
         [Fact]

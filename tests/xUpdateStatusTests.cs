@@ -17,6 +17,9 @@ namespace SplashScreen.Tests
             xUpdateStatus.SetStatus("Connecting to database");
             xUpdateStatus.Progress = 60;
             Windows.WaitFor(() => Windows.On(form, () => status.Text) == "Connecting to database" && bar.Position == 60);
+            xUpdateStatus.SetWaitCursor();
+            xUpdateStatus.BringToFrontStatic();
+            Assert.Same(Cursors.WaitCursor, Windows.On(form, () => form.Cursor));
 
             Windows.Close(xUpdateStatus.CloseForm, form);
             Assert.True(xUpdateStatus.SplashScreenClosed);

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraWaitForm;
 using Xunit;
 
 namespace SplashScreen.Tests
@@ -17,6 +18,10 @@ namespace SplashScreen.Tests
             Windows.WaitFor(() => bar.Position > 0);
             Windows.On(form, () => bar.Position = 100);
             Windows.WaitFor(() => bar.Position == 0);
+
+            xWaitForm2.SetStatus("Loading customers");
+            ProgressPanel panel = Windows.Field<ProgressPanel>(form, "progressPanel1");
+            Windows.WaitFor(() => panel.Description == "Loading customers");
 
             Windows.Close(xWaitForm2.CloseForm, form);
             Assert.True(xWaitForm2.SplashScreenClosed);
