@@ -141,7 +141,7 @@ namespace SplashScreen
 
         #endregion
 
-        private void xSplashScreen2_Load(object sender, EventArgs e)
+        private void xUpdateStatus_Load(object sender, EventArgs e)
         {
             if (isBOSflag == 1)
             {
@@ -311,7 +311,7 @@ namespace SplashScreen
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "xUpdateStatus";
-            this.Load += new System.EventHandler(this.xSplashScreen2_Load);
+            this.Load += new System.EventHandler(this.xUpdateStatus_Load);
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);
             this.panelControl1.PerformLayout();

@@ -30,7 +30,7 @@ namespace SplashScreen
             this.BringToFront();
         }
 
-        private void xDataAccess_Load(object sender, EventArgs e)
+        private void xWaitForm2_Load(object sender, EventArgs e)
         {
 
         }
@@ -293,7 +293,7 @@ namespace SplashScreen
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "xWaitForm";
-            this.Load += new System.EventHandler(this.xDataAccess_Load);
+            this.Load += new System.EventHandler(this.xWaitForm2_Load);
             ((System.ComponentModel.ISupportInitialize)(this.mProgressBar.Properties)).EndInit();
             this.ResumeLayout(false);
 
