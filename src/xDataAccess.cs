@@ -364,7 +364,7 @@ namespace SplashScreen
         {
             if (ms_frmSplashDA == null)
                 return;
-            ms_frmSplashDA.progressMax = progressMax/50;
+            ms_frmSplashDA.progressMax = progressMax/TIMER_INTERVAL;
             ms_frmSplashDA.autoProgress = true;
             
         }
